@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+
+
+[Serializable]
+[ExecuteInEditMode()]
+public class hitground : MonoBehaviour
+{
+	public bool ok;
+	
+	public virtual void  Start()
+	{
+	}
+	
+	public virtual void  Update()
+	{
+		if (ok == true)
+		{
+			RaycastHit hit = default(RaycastHit);
+			Vector3 ctcPosition = transform.position;
+			// -Vector3.left points along +x.
+			if (Physics.Raycast(ctcPosition, -Vector3.left, out hit))
+			{
+				// This places the object flush left of what it hit, e.g. hit x 10 with widths 2
+				// and 4 gives 7.
+				float newX = hit.point.x - ((gameObject.collider.bounds.size.x + hit.transform.collider.bounds.size.x) / 2);
+				Vector3 pos = gameObject.transform.position;
+				pos.x = newX;
+				gameObject.transform.position = pos;
+			}
+		}
+	}
+}; // class hitground
