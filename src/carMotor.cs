@@ -335,6 +335,8 @@ public class carMotor : MonoBehaviour
 		GazRefile.pitch = Time.timeScale;
 		Music.pitch = Time.timeScale;
 		 //WHEEL ROTATED ***
+		// The car is in the air while none of its wheels touches the ground.
+		inTheAir = true;
 		for (int i = 0; i < wheels.Length; i++)
 		 {
 		     RaycastHit hit;
@@ -354,7 +356,7 @@ public class carMotor : MonoBehaviour
 		     wheels[i].rotationValue += wheels[i].collider.rpm * 6 * Time.deltaTime;
 		     
 		     WheelHit wheelHit;
-		     wheels[i].collider.GetGroundHit(out wheelHit);
+		     if (wheels[i].collider.GetGroundHit(out wheelHit)) inTheAir = false;
 		 }
      }
      
