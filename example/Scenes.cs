@@ -138,7 +138,8 @@ public static class Scenes
         return menu;
     }
 
-    static GameObject Button(string name, float x, float y)
+    /// <summary>An on-screen button: a GUITexture whose pixelInset is its rectangle.</summary>
+    public static GameObject Button(string name, float x, float y)
     {
         GameObject button = new GameObject(name);
         button.AddComponent<GUITexture>().pixelInset = new Rect(x, y, 100, 50);

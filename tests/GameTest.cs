@@ -61,13 +61,6 @@ public abstract class GameTest
         Engine.Frame();
     }
 
-    protected static GameObject Button(string name, float x)
-    {
-        GameObject button = new GameObject(name);
-        button.AddComponent<GUITexture>().pixelInset = new Rect(x, 0, 100, 50);
-        return button;
-    }
-
     /// <summary>A camera switcher with three positions and its two arrows.</summary>
     protected static ScreenCamSwitcher CamPan()
     {
@@ -84,7 +77,7 @@ public abstract class GameTest
 
     static GameObject Arrow(ScreenCamSwitcher switcher, string name, string direction, float x)
     {
-        GameObject arrow = Button(name, x);
+        GameObject arrow = Scenes.Button(name, x, 0);
         arrow.transform.parent = switcher.Bts.transform;
         BtCamPan pan = arrow.AddComponent<BtCamPan>();
         pan.direction = direction;

@@ -228,8 +228,8 @@ public class JobTests : GameTest
     [Fact]
     public void Store_pages_open_on_a_touch_once_and_the_mouse_only_dims()
     {
-        Button("Rate", 0).AddComponent<RateBT>();
-        GameObject more = Button("More", 200);
+        Scenes.Button("Rate", 0, 0).AddComponent<RateBT>();
+        GameObject more = Scenes.Button("More", 200, 0);
         more.AddComponent<openjogaloca>();
         Engine.Frame();
         TouchAt(Scenes.Center("Rate"));
