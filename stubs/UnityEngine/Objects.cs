@@ -15,7 +15,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Clones a GameObject and its children, each component copied field by field, into the scene,
-        /// named "name(Clone)", and calls Awake on the clone's scripts.
+        /// named "name(Clone)", and calls Awake on the clone's scripts. References are copied as they
+        /// are, not remapped into the clone.
         /// </summary>
         public static Object Instantiate(Object original)
         {
