@@ -161,7 +161,7 @@ namespace UnityEngine
             hitInfo = default(RaycastHit);
             bool found = false;
             Vector3 d = direction.normalized;
-            foreach (BoxCollider box in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>()))
+            foreach (BoxCollider box in Engine.Active<BoxCollider>())
             {
                 Bounds b = box.bounds;
                 if (b.Contains(origin)) continue;
