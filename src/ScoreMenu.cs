@@ -23,8 +23,8 @@ public class ScoreMenu : MonoBehaviour
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
-        // Mouse hover alone, with no click, over the object named "7" triggers the load.
-        if (Physics.Raycast (ray, out hit,500) && hit.collider.gameObject.name == "7") {
+        // A click on the object named "7" triggers the load.
+        if (Input.GetMouseButtonDown(0) && Physics.Raycast (ray, out hit,500) && hit.collider.gameObject.name == "7") {
             GameManager.levelToLoad = "LevelSelect";
             Application.LoadLevel ("Loading");
         }

@@ -149,7 +149,7 @@ public class carMotor : MonoBehaviour
 	      		AirTimeGUI.Text = "Air Time: " +CurrentAirTimeScore + "\n Flip: " + FlipCount;
 	      	}
         }
-        else if (!inTheAir && !end)
+        else if (!inTheAir)
       	{	
       		// Landing banks the air time scored during the jump, multiplied by one more than the
       		// flips made in it. For example, 30 air ticks with 2 flips adds 90, and a jump with no

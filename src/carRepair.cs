@@ -86,12 +86,13 @@ public class carRepair : MonoBehaviour {
    
 	
 	/// <summary>
-	/// The Repair button can be pressed again mid-morph, starting a second setMesh and morph in
-	/// parallel.
+	/// Pressing the Repair button again mid-morph stops the running repair and starts over from the
+	/// current mesh.
 	/// </summary>
 	public virtual void  OnGUI (){
 	
 		if (GUI.Button(new Rect(850,310,100,18), "Repair")) {
+			StopAllCoroutines();
 			StartCoroutine(setMesh());
 
 		}

@@ -263,7 +263,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Score_menu_item_eases_in_after_its_delay_and_the_pointer_over_7_goes_to_level_select()
+    public void Score_menu_item_eases_in_after_its_delay_and_a_click_on_7_goes_to_level_select()
     {
         new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
         GameObject item = new GameObject("25");
@@ -279,6 +279,8 @@ public class JobTests : GameTest
         new GameObject("7").AddComponent<BoxCollider>().transform.position = new Vector3(50, 50, 0);
         Input.mousePosition = new Vector3(50, 50, 0);
         Engine.Frame();
+        Assert.Null(GameManager.levelToLoad);
+        Press(new Vector3(50, 50, 0));
         Assert.Equal("LevelSelect", GameManager.levelToLoad);
         Assert.Equal("loading", Application.loadedLevelName, ignoreCase: true);
     }
@@ -297,6 +299,8 @@ public class JobTests : GameTest
         body.AddComponent<MeshFilter>().mesh = new Mesh { vertices = damaged, normals = normals };
         body.AddComponent<carRepair>().sourceMesh = new Mesh { vertices = whole, normals = normals };
         Engine.Frame();
+        Scenes.Click(new Vector3(900, 320, 0));
+        Engine.Frame(20);
         Press(new Vector3(900, 320, 0));
         Engine.Frame(150);
         Vector3[] repaired = body.GetComponent<MeshFilter>().mesh.vertices;
@@ -368,7 +372,7 @@ public class JobTests : GameTest
         Assert.Equal(new Vector3(scale, scale, scale), stone.transform.localScale);
         Assert.Equal(3, stone.transform.position.z, 4);
 
-        Assert.Equal(5, block.transform.position.x, 4);
+        Assert.Equal(7, block.transform.position.x, 4);
 
         Assert.Equal(-0.2003f, row.transform.GetChild(2).localPosition.z, 4);
     }

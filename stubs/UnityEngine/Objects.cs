@@ -166,6 +166,9 @@ namespace UnityEngine
 
         /// <summary>Stops this script's running coroutines of that method.</summary>
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
+
+        /// <summary>Stops all of this script's running coroutines.</summary>
+        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
     }
 
     /// <summary>
