@@ -44,7 +44,7 @@ public class Maprefab : MonoBehaviour
 					hdistance = hit.distance;
 					float size = UnityEngine.Random.Range(1.1f, 2.9f);
 					// prefab must not be empty.
-					int indexed = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(prefab));
+					int indexed = UnityEngine.Random.Range(0, prefab.Length);
 					GameObject k = (GameObject)UnityEngine.Object.Instantiate(prefab[indexed]);
 					
 					k.transform.position = hit.point;

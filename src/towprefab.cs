@@ -22,7 +22,7 @@ public class towprefab : MonoBehaviour
 			int hrandom = UnityEngine.Random.Range(0, 100);
 			if (hrandom < 20)
 			{
-				int indexed = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(prefab));
+				int indexed = UnityEngine.Random.Range(0, prefab.Length);
 				GameObject k = (GameObject)UnityEngine.Object.Instantiate(prefab[indexed]);
 				k.transform.position = transform.position;
 				k.transform.rotation = transform.rotation;
