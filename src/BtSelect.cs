@@ -12,7 +12,7 @@ public class BtSelect : MonoBehaviour
     void Start()
     {
         // Requires a GameObject named "SonClick" with an AudioSource in the scene.
-        snd = GameObject.Find("SonClick").GetComponent<AudioSource>() as AudioSource;//load the sound 
+        snd = GameObject.Find("SonClick").GetComponent<AudioSource>();//load the sound 
         myname = this.name;
     }
 

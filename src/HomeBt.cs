@@ -12,7 +12,7 @@ public class HomeBt : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        levelmanager = GameObject.Find("LevelManager").GetComponent<LevelManager>() as LevelManager;
+        levelmanager = GameObject.Find("LevelManager").GetComponent<LevelManager>();
     }
 
     // Update is called once per frame

@@ -12,7 +12,7 @@ public class UnPauseBt : MonoBehaviour
 	public virtual void  Start()
 	{
 		// A "LevelManager" object must exist in the scene when Start runs.
-		levelmanager = (LevelManager)GameObject.Find("LevelManager").GetComponent(typeof(LevelManager));
+		levelmanager = GameObject.Find("LevelManager").GetComponent<LevelManager>();
 	}
 	
 	public virtual void  Update()

@@ -126,8 +126,8 @@ public class carMotor : MonoBehaviour
     	// The race waits for the level manager to set gameStarted. Until then, FixedUpdate applies
     	// only the tilt torque.
     	LevelManager.gameStarted = false;
-    	Message = GameObject.Find("Message").GetComponent(typeof(EasyFontTextMesh)) as EasyFontTextMesh;
-    	AirTimeGUI = GameObject.Find("AirTime").GetComponent(typeof(EasyFontTextMesh)) as EasyFontTextMesh;
+    	Message = GameObject.Find("Message").GetComponent<EasyFontTextMesh>();
+    	AirTimeGUI = GameObject.Find("AirTime").GetComponent<EasyFontTextMesh>();
     	AirTimeGUI.gameObject.SetActive(false);
     	}
      
@@ -496,7 +496,7 @@ public class carMotor : MonoBehaviour
         		end = true;
         	}
 			cameraController CameraScript = null;
-			CameraScript = GameObject.Find("Main Camera").GetComponent(typeof(cameraController)) as cameraController;
+			CameraScript = GameObject.Find("Main Camera").GetComponent<cameraController>();
         	Destroy(CameraScript);
         }
         

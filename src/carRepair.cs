@@ -17,7 +17,7 @@ public class carRepair : MonoBehaviour {
 	
 	private System.Collections.Generic.List<cellVar> deltaMesh=new System.Collections.Generic.List< cellVar >();
 	public virtual void  Start (){
-		currentMesh = ((MeshFilter)GetComponent(typeof(MeshFilter))).mesh;
+		currentMesh = GetComponent<MeshFilter>().mesh;
 		meshLength = currentMesh.vertexCount;
 		
 		// A mismatch only logs; setMesh would still index sourceMesh up to meshLength and can run
@@ -65,8 +65,7 @@ public class carRepair : MonoBehaviour {
 		while (progress < incProgress){ //as long as the goal is not reached, i is the value of the progression
 			for (var i = 0; i < deltaMesh.Count; i ++){		//for every point that need to be changed
 				
-				var cell = new cellVar();
-				cell = deltaMesh[i] as cellVar ;
+				var cell = deltaMesh[i];
 				tempVerts[cell.index] = tempVerts[cell.index] + cell.vert/100; // sum the Curretposition with delta*n/100, i'ant be any easier
 				tempNormals[cell.index] = tempNormals[cell.index] + cell.norm/100; // same thing here, for normals - happy shading ;)
 				// lastI is not reset per pass, so after the first pass the in-loop yield no longer
