@@ -16,10 +16,9 @@ public class DelayedHelpScreen : MonoBehaviour
     {
         yield return new WaitForSeconds(waitTime);
         StopCoroutine("goTofirstLevel");
-        string SceneToLoad = "";
         // Forces level 1, since this screen is reached only for Level1.
         GameManager.currentLevel = 1;
-        SceneToLoad = "Level" + (GameManager.currentLevel);
+        string SceneToLoad = "Level" + GameManager.currentLevel;
         GameManager.levelToLoad = SceneToLoad;
         Application.LoadLevel("loading");
     }

@@ -30,18 +30,16 @@ public class Maprefab : MonoBehaviour
 			// i starts at 1, so count 10 gives at most 9 objects.
 			for (; i < count; ) 
 			{
-				float flag = float.Parse(((float)i / 100).ToString());
-				RaycastHit hit = default(RaycastHit);
+				float flag = (float)i / 100;
+				RaycastHit hit;
 				Vector3 ctcPosition = transform.position;
 				// Each object sits i times a random step to the left, e.g. i=3, range (2,4) gives
 				// 6 to 12 units.
 				ctcPosition.x = ctcPosition.x - i * UnityEngine.Random.Range(range.x, range.y);
 				ctcPosition.y = 5000;
-				float hdistance = 0;
 				// The ray drops from y=5000. A miss spawns nothing for that i.
 				if (Physics.Raycast(ctcPosition, -Vector3.up, out hit))
 				{
-					hdistance = hit.distance;
 					float size = UnityEngine.Random.Range(1.1f, 2.9f);
 					// prefab must not be empty.
 					int indexed = UnityEngine.Random.Range(0, prefab.Length);

@@ -33,9 +33,7 @@ public class MenuCreator : MonoBehaviour
             // i is unsigned, so i/nbCoL is integer division; with 5 columns buttons 0 to 4 share
             // row 0.
             float positionY = by-hauteurBT*Mathf.RoundToInt(i/nbCoL);
-            GameObject newBT = null;
-
-            newBT = (GameObject)Instantiate(Resources.Load ("BtContainer"),new Vector3(positionX,positionY,0), Quaternion.identity);
+            GameObject newBT = (GameObject)Instantiate(Resources.Load ("BtContainer"),new Vector3(positionX,positionY,0), Quaternion.identity);
             string name = (i+1+page).ToString();
             newBT.name = name;
             EasyFontTextMesh[] texts = newBT.GetComponentsInChildren<EasyFontTextMesh>();

@@ -100,19 +100,17 @@ public class carMotor : MonoBehaviour
 	void Start()
 	{
 		skid = (Skidmarks)FindObjectOfType(typeof(Skidmarks));
-		tr = transform;;
+		tr = transform;
 		GameObject hudetoile = GameObject.Find("Etoile1");
 		
-		Texture textureetoile = null;
-		textureetoile = Resources.Load("stars_1") as Texture;
+		Texture textureetoile = Resources.Load("stars_1") as Texture;
 		hudetoile.guiTexture.texture = textureetoile;
 		
 		
 		//FOR CENTER OF MASSE*** 
-		float y;
-		Vector3 locala= rigidbody.centerOfMass;;
+		Vector3 locala= rigidbody.centerOfMass;
 		// The lowered centre of mass makes the car harder to roll over.
-		locala.y = y = -0.8f;
+		locala.y = -0.8f;
 		rigidbody.centerOfMass = locala;
 		
 		for (int i = 0; i < wheels.Length; i++)
@@ -295,7 +293,6 @@ public class carMotor : MonoBehaviour
      
     void Update()
     {
-    	bool End = true;
         // A flip is armed when the x rotation passes between 280 and 300 degrees. It is counted
         // once the car comes back above 320 or below 80 degrees, and the flag is then cleared so
         // one turn counts only once.
@@ -320,7 +317,7 @@ public class carMotor : MonoBehaviour
      	
        	
      	// Once the race ends, the music fades by 0.01 per frame and the effect sounds are muted.
-     	if(end == End)
+     	if(end)
        	{
        		if(Music.volume > 0)
        			Music.volume = Music.volume - 0.01f;
@@ -373,11 +370,8 @@ public class carMotor : MonoBehaviour
 			GameObject pcoin = Resources.Load("CFX2_Sparks_Source") as GameObject;
 			GameObject ipcoin = (GameObject)Instantiate(pcoin);
 			ipcoin.transform.position = other.transform.position;
-			float z;
-			float x = ipcoin.transform.position.z + 5;
-			Vector3 y = 
-			ipcoin.transform.position;
-			y.z = z = x; ipcoin.transform.position = y;
+			Vector3 y = ipcoin.transform.position;
+			y.z += 5; ipcoin.transform.position = y;
         }
         
         else if(other.tag == "Gazoline")
@@ -495,8 +489,7 @@ public class carMotor : MonoBehaviour
         		levelmanager.ShowEndRace();
         		end = true;
         	}
-			cameraController CameraScript = null;
-			CameraScript = GameObject.Find("Main Camera").GetComponent<cameraController>();
+			cameraController CameraScript = GameObject.Find("Main Camera").GetComponent<cameraController>();
         	Destroy(CameraScript);
         }
         

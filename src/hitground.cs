@@ -16,7 +16,7 @@ public class hitground : MonoBehaviour
 	{
 		if (ok == true)
 		{
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			Vector3 ctcPosition = transform.position;
 			// -Vector3.left points along +x.
 			if (Physics.Raycast(ctcPosition, -Vector3.left, out hit))

@@ -18,7 +18,7 @@ public class hitright : MonoBehaviour
 		foreach (Transform childa in transform)
 		{
 			i++;
-			float flag = float.Parse(((float)i / 100).ToString());
+			float flag = (float)i / 100;
 			// This runs every frame, also in the editor. z = -(x/2000 + i/10000), e.g. x 400,
 			// third child gives -0.2003.
 			float newZ = 0 - (childa.transform.localPosition.x / 2000 + flag / 100);

@@ -19,11 +19,8 @@ public class openjogaloca : MonoBehaviour
 	
 	public virtual void  Update()
 	{
-		{
-			// Alpha goes back to full every frame and only dims on frames with a hit.
-			float d = 1f;
-			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, d);
-		}
+		// Alpha goes back to full every frame and only dims on frames with a hit.
+		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 1f);
 		int n = 0;
 		Touch[] tc = Input.touches;
 		while (n < tc.Length)
@@ -31,11 +28,7 @@ public class openjogaloca : MonoBehaviour
 			Touch t = tc[n];
 			if (guiTexture.HitTest (t.position) && t.phase == TouchPhase.Began)
 			{
-				
-				{
-					float d = 0.2f;
-					guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, d);
-				}
+				guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.2f);
 				// The guard keeps a press from opening the page once per frame or per touch.
 				if (!hasClicked)
 				{
@@ -49,11 +42,7 @@ public class openjogaloca : MonoBehaviour
 		// The mouse path dims the button and sets the guard but opens no page.
 		if ((Input.GetMouseButton(0)) && (guiTexture.HitTest (Input.mousePosition)))
 		{
-			
-			{
-				float d = 0.1f;
-				guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, d);
-			}
+			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.1f);
 			if (!hasClicked)
 			{
 				hasClicked = true;
