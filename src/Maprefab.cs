@@ -30,47 +30,47 @@ public class Maprefab : MonoBehaviour
 			// i starts at 1, so count 10 gives at most 9 objects.
 			for (; i < count; ) 
 			{
-				float flag = (float)i / 100;
+				float zOffset = (float)i / 100;
 				RaycastHit hit;
-				Vector3 ctcPosition = transform.position;
+				Vector3 rayOrigin = transform.position;
 				// Each object sits i times a random step to the left, e.g. i=3, range (2,4) gives
 				// 6 to 12 units.
-				ctcPosition.x = ctcPosition.x - i * UnityEngine.Random.Range(range.x, range.y);
-				ctcPosition.y = 5000;
+				rayOrigin.x = rayOrigin.x - i * UnityEngine.Random.Range(range.x, range.y);
+				rayOrigin.y = 5000;
 				// The ray drops from y=5000. A miss spawns nothing for that i.
-				if (Physics.Raycast(ctcPosition, -Vector3.up, out hit))
+				if (Physics.Raycast(rayOrigin, -Vector3.up, out hit))
 				{
 					float size = UnityEngine.Random.Range(1.1f, 2.9f);
 					// prefab must not be empty.
-					int indexed = UnityEngine.Random.Range(0, prefab.Length);
-					GameObject k = (GameObject)UnityEngine.Object.Instantiate(prefab[indexed]);
+					int prefabIndex = UnityEngine.Random.Range(0, prefab.Length);
+					GameObject clone = (GameObject)UnityEngine.Object.Instantiate(prefab[prefabIndex]);
 					
-					k.transform.position = hit.point;
+					clone.transform.position = hit.point;
 					if (brotation == true)
 					{
-						k.transform.localScale = new Vector3(size, size, size);
-						k.transform.rotation = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
+						clone.transform.localScale = new Vector3(size, size, size);
+						clone.transform.rotation = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
 						// There is no parent yet, so local equals world. Subtracting i/100 keeps
 						// later objects in front, e.g. i=5 gives -0.05.
-						float newZ = k.transform.localPosition.z - flag;
-						Vector3 localPos = k.transform.localPosition;
+						float newZ = clone.transform.localPosition.z - zOffset;
+						Vector3 localPos = clone.transform.localPosition;
 						localPos.z = newZ;
-						k.transform.localPosition = localPos;			
+						clone.transform.localPosition = localPos;			
 						// Sinks by 0.5+size/3.5, e.g. size 2.1 gives 1.1.
-						float newY = k.transform.localPosition.y - (0.5f + (size / 3.5f));
-						Vector3 pos = k.transform.localPosition;
+						float newY = clone.transform.localPosition.y - (0.5f + (size / 3.5f));
+						Vector3 pos = clone.transform.localPosition;
 	                 pos.y = newY;
-	                 k.transform.localPosition = pos;
+	                 clone.transform.localPosition = pos;
 					}
 					else
 					{
-						float newY = k.transform.position.y + dis;
-	                 Vector3 pos = k.transform.position;
+						float newY = clone.transform.position.y + dis;
+	                 Vector3 pos = clone.transform.position;
 	                 pos.y = newY;
-	                 k.transform.position = pos;
+	                 clone.transform.position = pos;
 					}
 					// Parenting last keeps the world position.
-					k.transform.parent = gameObject.transform;
+					clone.transform.parent = gameObject.transform;
 				}
 				i++;
 			}

@@ -26,19 +26,19 @@ public class MenuCreator : MonoBehaviour
     /// </summary>
     public virtual void createGridMenu(float largeurBT,float hauteurBT,float nbCol,float nbBt,float bx,float by,float page)
     {
-        int nbCoL = (int) nbCol;
+        int columnCount = (int) nbCol;
         for(uint i = 0; i < nbBt; i++)
         {
-            float positionX = bx+largeurBT*(i%nbCoL);
-            // i is unsigned, so i/nbCoL is integer division; with 5 columns buttons 0 to 4 share
+            float positionX = bx+largeurBT*(i%columnCount);
+            // i is unsigned, so i/columnCount is integer division; with 5 columns buttons 0 to 4 share
             // row 0.
-            float positionY = by-hauteurBT*Mathf.RoundToInt(i/nbCoL);
+            float positionY = by-hauteurBT*Mathf.RoundToInt(i/columnCount);
             GameObject newBT = (GameObject)Instantiate(Resources.Load ("BtContainer"),new Vector3(positionX,positionY,0), Quaternion.identity);
-            string name = (i+1+page).ToString();
-            newBT.name = name;
+            string btName = (i+1+page).ToString();
+            newBT.name = btName;
             EasyFontTextMesh[] texts = newBT.GetComponentsInChildren<EasyFontTextMesh>();
             EasyFontTextMesh LevelBTText = null;
-            EasyFontTextMesh LessOneText = null;
+            EasyFontTextMesh ScoreBTText = null;
 
             foreach(EasyFontTextMesh tmText in texts)
             {
@@ -46,11 +46,11 @@ public class MenuCreator : MonoBehaviour
                 {
                     LevelBTText = tmText;
                 }else{
-                    LessOneText = tmText;
+                    ScoreBTText = tmText;
                 }
             }
             // The find depends on the new button name being unique in the scene.
-            GameObject locked = GameObject.Find(name+"/Locked");
+            GameObject locked = GameObject.Find(btName+"/Locked");
             if(GameManager.level[(int) (i+page)] > 0){
                 locked.gameObject.SetActive(false);
                 LevelBTText.gameObject.SetActive(true);
@@ -58,11 +58,11 @@ public class MenuCreator : MonoBehaviour
                 LevelBTText.gameObject.SetActive(false);	
             }
 
-            GameObject normal = GameObject.Find(name+"/BtBase");
+            GameObject normal = GameObject.Find(btName+"/BtBase");
             // Renames the base to the level number so BtSelect raycasts, which compare collider
             // names, match it.
-            normal.name = name;
-            GameObject stars = GameObject.Find(name+"/Stars");
+            normal.name = btName;
+            GameObject stars = GameObject.Find(btName+"/Stars");
 			// Star texture is chosen as "stars_" plus the level value, so a resource must exist
 			// for each value.
 			stars.renderer.material.mainTexture = Resources.Load("stars_"+GameManager.level[(int) (i+page)]) as Texture;
@@ -70,9 +70,9 @@ public class MenuCreator : MonoBehaviour
             LevelBTText.Text = newBT.name;
             // A score of 0 shows no text.
             if(GameManager.score[(int) (i+page)]  == 0){
-                LessOneText.Text = string.Empty;
+                ScoreBTText.Text = string.Empty;
             }else{
-                LessOneText.Text =  GameManager.score[(int) (i+page)].ToString();
+                ScoreBTText.Text =  GameManager.score[(int) (i+page)].ToString();
             }
         }
     }

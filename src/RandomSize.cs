@@ -17,10 +17,10 @@ public class RandomSize : MonoBehaviour
 			int size = UnityEngine.Random.Range(- 25, 25);
 			int hsize = UnityEngine.Random.Range(- 25, 25);
 			int esize = UnityEngine.Random.Range(- 25, 25);
-			float kk = UnityEngine.Random.Range(0.25f, 1.25f);
+			float scale = UnityEngine.Random.Range(0.25f, 1.25f);
 			// The scale becomes uniform, based on |z|, e.g. z 2 times 0.5 gives 1.
-			kk = Mathf.Abs(gameObject.transform.localScale.z) * kk;
-			gameObject.transform.localScale = new Vector3(kk, kk, kk);
+			scale = Mathf.Abs(gameObject.transform.localScale.z) * scale;
+			gameObject.transform.localScale = new Vector3(scale, scale, scale);
 			
 			// This shifts z by x/100, e.g. x=300 gives +3.
 			float newZ = gameObject.transform.position.z + (gameObject.transform.position.x / 100);

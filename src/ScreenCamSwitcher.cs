@@ -41,12 +41,12 @@ public class ScreenCamSwitcher : MonoBehaviour
 		// The arrows stay hidden for the whole tween, about 1.1 s including the delay, so no new
 		// switch can start until OnComplete shows them again.
 		Bts.gameObject.SetActive(false);
-		var uiTween0 = new Holoville.HOTween.TweenParms().
+		var camTween = new Holoville.HOTween.TweenParms().
 			OnComplete(this.reshowBT).
 			Prop("position", new Vector3(camPos[cpos], 0, 0), false).
 			Ease(Holoville.HOTween.EaseType.EaseInOutCubic).
 			Delay(0.1f);
-		Holoville.HOTween.HOTween.To(cam.transform, 1f, uiTween0);
+		Holoville.HOTween.HOTween.To(cam.transform, 1f, camTween);
 	}
 	
 	public virtual void  reshowBT()

@@ -108,10 +108,10 @@ public class carMotor : MonoBehaviour
 		
 		
 		//FOR CENTER OF MASSE*** 
-		Vector3 locala= rigidbody.centerOfMass;
+		Vector3 centerOfMass= rigidbody.centerOfMass;
 		// The lowered centre of mass makes the car harder to roll over.
-		locala.y = -0.8f;
-		rigidbody.centerOfMass = locala;
+		centerOfMass.y = -0.8f;
+		rigidbody.centerOfMass = centerOfMass;
 		
 		for (int i = 0; i < wheels.Length; i++)
 			if (wheels[i].driveWheel)	driveWheels++;
@@ -367,11 +367,11 @@ public class carMotor : MonoBehaviour
 			Destroy(other.gameObject);
 			CoinSound.Play();
 			CoinSound.volume = 0.85f;
-			GameObject pcoin = Resources.Load("CFX2_Sparks_Source") as GameObject;
-			GameObject ipcoin = (GameObject)Instantiate(pcoin);
-			ipcoin.transform.position = other.transform.position;
-			Vector3 y = ipcoin.transform.position;
-			y.z += 5; ipcoin.transform.position = y;
+			GameObject coinSparksPrefab = Resources.Load("CFX2_Sparks_Source") as GameObject;
+			GameObject coinSparks = (GameObject)Instantiate(coinSparksPrefab);
+			coinSparks.transform.position = other.transform.position;
+			Vector3 sparksPosition = coinSparks.transform.position;
+			sparksPosition.z += 5; coinSparks.transform.position = sparksPosition;
         }
         
         else if(other.tag == "Gazoline")
@@ -388,10 +388,10 @@ public class carMotor : MonoBehaviour
 		
 		else if(other.tag == "etoile")
         {
-			GameObject sprit = Resources.Load("PickupStar") as GameObject;
-			GameObject sprite = (GameObject)Instantiate(sprit);
-			sprite.transform.position = other.transform.position;
-			foreach(Transform child in sprite.transform)
+			GameObject pickupStarPrefab = Resources.Load("PickupStar") as GameObject;
+			GameObject pickupStar = (GameObject)Instantiate(pickupStarPrefab);
+			pickupStar.transform.position = other.transform.position;
+			foreach(Transform child in pickupStar.transform)
 			{
 				child.position = other.transform.position;
 				child.particleSystem.Clear();
@@ -400,8 +400,8 @@ public class carMotor : MonoBehaviour
 			
 			checksound.Play();
 			
-			sprite.particleSystem.Clear();
-			sprite.particleSystem.Play();
+			pickupStar.particleSystem.Clear();
+			pickupStar.particleSystem.Play();
 			
 			Destroy(other.gameObject);
         	Etoile+=1;
@@ -436,31 +436,31 @@ public class carMotor : MonoBehaviour
         {
 			
 			
-			GameObject sprit1 = Resources.Load("SparksHit1") as GameObject;
-			GameObject sprit2 = Resources.Load("SparksHit2") as GameObject;
-			GameObject sprite1 = (GameObject)Instantiate(sprit1);
-			GameObject sprite2 = (GameObject)Instantiate(sprit2);
-			sprite1.transform.position = other.transform.position;
-			sprite2.transform.position = other.transform.position;
+			GameObject sparksHit1Prefab = Resources.Load("SparksHit1") as GameObject;
+			GameObject sparksHit2Prefab = Resources.Load("SparksHit2") as GameObject;
+			GameObject sparksHit1 = (GameObject)Instantiate(sparksHit1Prefab);
+			GameObject sparksHit2 = (GameObject)Instantiate(sparksHit2Prefab);
+			sparksHit1.transform.position = other.transform.position;
+			sparksHit2.transform.position = other.transform.position;
 			
-			int COUNTS = 0;
+			int childNumber = 0;
 			
 			foreach(Transform child1 in other.transform)
 			{
-				COUNTS++;
+				childNumber++;
 				
-				if(COUNTS == 1)
+				if(childNumber == 1)
 				{
-					foreach(Transform child2 in sprite1.transform)
+					foreach(Transform child2 in sparksHit1.transform)
 					{
 						child2.position = child1.transform.position;
 						child2.particleSystem.Clear();
 						child2.particleSystem.Play();
 					}
 				}
-				else if(COUNTS == 2)
+				else if(childNumber == 2)
 				{
-					foreach(Transform child3 in sprite2.transform)
+					foreach(Transform child3 in sparksHit2.transform)
 					{
 						child3.position = child1.transform.position;
 						child3.particleSystem.Clear();

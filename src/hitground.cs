@@ -17,9 +17,9 @@ public class hitground : MonoBehaviour
 		if (ok == true)
 		{
 			RaycastHit hit;
-			Vector3 ctcPosition = transform.position;
+			Vector3 rayOrigin = transform.position;
 			// -Vector3.left points along +x.
-			if (Physics.Raycast(ctcPosition, -Vector3.left, out hit))
+			if (Physics.Raycast(rayOrigin, -Vector3.left, out hit))
 			{
 				// This places the object flush left of what it hit, e.g. a hit object centred at x 10
 				// with widths 2 and 4 gives 7.

@@ -19,14 +19,14 @@ public class towprefab : MonoBehaviour
 			ok = true;
 			// 0..99 below 20 gives a 20% chance. ok makes the roll happen once. prefab must not be
 			// empty.
-			int hrandom = UnityEngine.Random.Range(0, 100);
-			if (hrandom < 20)
+			int chance = UnityEngine.Random.Range(0, 100);
+			if (chance < 20)
 			{
-				int indexed = UnityEngine.Random.Range(0, prefab.Length);
-				GameObject k = (GameObject)UnityEngine.Object.Instantiate(prefab[indexed]);
-				k.transform.position = transform.position;
-				k.transform.rotation = transform.rotation;
-				k.transform.parent = transform;
+				int prefabIndex = UnityEngine.Random.Range(0, prefab.Length);
+				GameObject clone = (GameObject)UnityEngine.Object.Instantiate(prefab[prefabIndex]);
+				clone.transform.position = transform.position;
+				clone.transform.rotation = transform.rotation;
+				clone.transform.parent = transform;
 			}
 		}
 	}
